@@ -27,8 +27,7 @@ public class BlockController : MonoBehaviour
                 GameManager.Score += GameManager.point200;
                 GameManager.UpdateScoreDisp(); //スコアの表示を更新する
                 Destroy(gameObject);
-                // The particle call is given the colliding object, not this block.
-                GameManager.PlayBlockParticle(collision.gameObject);
+                GameManager.PlayBlockParticle(gameObject);
             }
             else
             {
@@ -41,7 +40,7 @@ public class BlockController : MonoBehaviour
             GameManager.Score += GameManager.point100;
             GameManager.UpdateScoreDisp(); //スコアの表示を更新する
             Destroy(gameObject);
-            GameManager.PlayBlockParticle(collision.gameObject);
+            GameManager.PlayBlockParticle(gameObject);
         }
 
         //Block1に衝突したらボール1個+出現:特典

@@ -20,6 +20,7 @@ public class GoogleAdMob_Banner
         }
 
         _bannerView = new BannerView(_adUnitId, AdSize.Banner, AdPosition.Top);
+        ListenToAdEvents();
     }
 
     public void LoadAd()

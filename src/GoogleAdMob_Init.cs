@@ -16,6 +16,7 @@ public class GoogleAdMob_Init : MonoBehaviour
                 MobileAds.Initialize((InitializationStatus initStatus) =>
                 {
                     // This callback is called once the MobileAds SDK is initialized.
+                    CommonData.IsAdMobInit = true;
                 });
             }
         }
