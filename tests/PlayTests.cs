@@ -4,8 +4,6 @@ using Xunit;
 
 public class PlayTests : SceneTest
 {
-    private static Color Html(int rgb) => new Color((rgb >> 16 & 255) / 255f, (rgb >> 8 & 255) / 255f, (rgb & 255) / 255f, 1);
-
     [Fact]
     public void PlaySceneOpensWithTheStageLookAndStartsOnAClickInsideTheWalls()
     {

@@ -44,13 +44,13 @@ public class RuleTests : SceneTest
     {
         GameManager.stageId = 13;
         Run("click 450 300");
-        Assert.Equal(new Color(0x1E / 255f, 0x4B / 255f, 0x46 / 255f, 1), Camera.main.backgroundColor);
+        Assert.Equal(Html(0x1E4B46), Camera.main.backgroundColor);
         Assert.Equal("SoundGamePlay_d", Music.clip.name);
 
         GameManager.stageId = 30;
         Program.Open();
         Run("click 450 300");
-        Assert.Equal(new Color(0x00 / 255f, 0x42 / 255f, 0x6D / 255f, 1), Camera.main.backgroundColor);
+        Assert.Equal(Html(0x00426D), Camera.main.backgroundColor);
         Assert.Equal("SoundGamePlay_a", Music.clip.name);
     }
 }

@@ -56,6 +56,7 @@ public abstract class SceneTest
     protected static string Text(string name) => GameObject.Find(name)?.GetComponent<TMP_Text>().text;
     protected static GameObject[] Balls => GameObject.FindGameObjectsWithTag("Ball");
     protected static Rigidbody Ball => Balls[0].GetComponent<Rigidbody>();
+    protected static Color Html(int rgb) => new Color((rgb >> 16 & 255) / 255f, (rgb >> 8 & 255) / 255f, (rgb & 255) / 255f, 1);
     protected static AudioSource Music => GameObject.Find("GameManager").GetComponent<AudioSource>();
 
     /// <summary>
