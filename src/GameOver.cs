@@ -44,7 +44,7 @@ public class GameOver : MonoBehaviour
 
     private void PlayOutOrGameOver()
     {
-        if (GameManager.LifeBall == 0)
+        if (GameManager.LifeBall <= 0)
         {
             Debug.Log("Game Over");
 
