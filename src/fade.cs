@@ -15,6 +15,7 @@ public class fade : MonoBehaviour
     public Image fadeImage;//黒画像
 
     bool IsFadeEnd;
+    bool IsFadeOutStart;
     // Start is called before the first frame update
     void Start()
     {
@@ -55,7 +56,14 @@ public class fade : MonoBehaviour
     }
     void FadeOut()
     {
-        StartCoroutine(Fade(0, 1, true));
+        // One fade-out only; it takes over from the fade-in where that stands.
+        if (IsFadeOutStart)
+        {
+            return;
+        }
+        IsFadeOutStart = true;
+        StopAllCoroutines();
+        StartCoroutine(Fade(fadeImage.color.a, 1, true));
     }
     IEnumerator Fade(float start, float end, bool IsFadeOut)
     {

@@ -341,6 +341,8 @@ namespace UnityEngine
         /// </summary>
         public void StartCoroutine(IEnumerator routine) => Engine.Resume(new Engine.Wait { owner = this, routine = routine });
 
+        public void StopAllCoroutines() => Engine.waits.RemoveAll(wait => wait.owner == this && wait.routine != null);
+
         internal void Send(string methodName, object[] args) =>
             GetType().GetMethod(methodName, BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic)
                 ?.Invoke(this, BindingFlags.DoNotWrapExceptions, null, args, null);
