@@ -21,7 +21,7 @@ public class MapData : MonoBehaviour
     /// Each level map is 72 characters from 0-9 and a-d. Read twelve at a time they form six rows,
     /// and each row reads the same reversed, as 000cbaabc000 and 77777dd77777 do in mapData0.
     /// </summary>
-    internal static string mapData1 = "000000000000000000000000000432234000888800008888aa1aa00aa1aaccccd00dbccc";
+    internal static string mapData1 = "000000000000000000000000000432234000888800008888aa1aa00aa1aaccccd00dcccc";
     internal static string mapData2 = "000000000000000000000000000a9889a000033303303330555105501555777d0770d777";
     internal static string mapData3 = "000000000000000000000000000432234000088088880880aa10aaaa01aaccd0dccd0dcc";
     internal static string mapData4 = "000000000000000000000000000cbaabc0005500555500557107777770179d0d9999d0d9";
