@@ -657,7 +657,7 @@ public class GameManager : MonoBehaviour
 
     private AudioClip SetBGM(int stageId)
     {
-        AudioClip aclip;;
+        AudioClip aclip;
 
         // Music repeats every 10 stages, e.g. stage 23 plays clip d like stage 3.
         switch (stageId)
