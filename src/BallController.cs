@@ -92,7 +92,7 @@ public class BallController : MonoBehaviour
         if (collision.gameObject.CompareTag("Player"))
         {
             // プレイヤーの座標 取得
-            Vector3 plPos = collision.transform.transform.position;
+            Vector3 plPos = collision.transform.position;
             // 跳ね返り方向算出
             Vector3 dir = (myTransform.position - plPos).normalized;
             // 現在の速度
