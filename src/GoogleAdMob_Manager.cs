@@ -49,7 +49,7 @@ public class GoogleAdMob_Manager : MonoBehaviour
         // 現在のSceneを取得する
         Scene scene = SceneManager.GetActiveScene();
 
-        // Admob管理プラグイン「GoogleMoblleAdsPlugin」　バナー広告表示　シーン名　スタート画面
+        // Admob管理プラグイン「GoogleMobileAdsPlugin」　バナー広告表示　シーン名　スタート画面
         if (IsGoogleAdMob)
         {
 
@@ -108,7 +108,7 @@ public class GoogleAdMob_Manager : MonoBehaviour
 
 
     /// <summary>
-    /// AdMob管理プラグイン「GoogleMoblleAdsPlugin」　インタースティシャル、動画広告
+    /// AdMob管理プラグイン「GoogleMobileAdsPlugin」　インタースティシャル、動画広告
     /// </summary>
     private void AdMobShow_Interstitial()
     {
