@@ -8,7 +8,7 @@ public class RuleTests : SceneTest
     public void InitMapReadsTheStageStringRowByRowAndStagesPast29ReadMap29()
     {
         BlockMap map = new GameObject("BlockMap").AddComponent<BlockMap>();
-        string Read() => string.Concat(Enumerable.Range(0, 72).Select(i => map.mapArry[i % 12, i / 12]));
+        string Read() => string.Concat(Enumerable.Range(0, BlockMap.SizeX * BlockMap.SizeY).Select(i => map.mapArry[i % BlockMap.SizeX, i / BlockMap.SizeX]));
 
         map.InitMap(7);
         Assert.Equal(MapData.mapData7, Read());
